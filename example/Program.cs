@@ -33,6 +33,7 @@ public static class Program
         {
             case "click/2":
                 if (Found(words[1])) GameObject.Find(words[1]).SendMessage(words[2]);
+                Engine.End();
                 break;
             case "key/1":
                 if (Enum.TryParse(words[1], out key)) Engine.Key(key);
@@ -47,6 +48,7 @@ public static class Program
                 break;
             case "enter/2":
                 if (Found(words[1]) && Found(words[2])) GameObject.Find(words[1]).SendMessage("OnTriggerEnter", GameObject.Find(words[2]).GetComponent<Collider>());
+                Engine.End();
                 break;
             case "show/0":
                 Show();

@@ -9,6 +9,7 @@ public static class Scenes
     public static void Register()
     {
         SceneManager.scenes["MainMenu"] = MainMenu;
+        SceneManager.scenes["Garage"] = Garage;
     }
 
     static GameObject Make(string name, GameObject parent = null)
@@ -61,5 +62,26 @@ public static class Scenes
         manager.ad = Panel("Ad", root);
         manager.BG = Make("BG", manager.ad);
         manager.BG.AddComponent<UITexture>();
+    }
+
+    static void Garage()
+    {
+        lvlselection select = Make("LevelSelect").AddComponent<lvlselection>();
+        GameObject ui = select.gameObject;
+        select.totalwins = Label("Wins", ui, "");
+        select.totalwins1 = Label("Wins1", ui, "");
+        select.loading = Label("Loading", ui, "Loading...");
+        select.loading.SetActive(false);
+        select.lvl1 = Panel("Level1", ui);
+        select.lvl1.GetComponent<TweenAlpha>().factor = 1;
+        select.lvl2 = Panel("Level2", ui);
+        select.nextbut = Make("Next", ui);
+        select.nextbut.AddComponent<UITexture>().mainTexture = Tex("next");
+        select.prevbut = Make("Prev", ui);
+        select.prevbut.AddComponent<UITexture>().mainTexture = Tex("prev");
+        select.locked = Label("Locked", ui, "");
+        select.selected = Make("Select", ui);
+        select.selected.AddComponent<UITexture>().mainTexture = Tex("select");
+        select.selected.AddComponent<BoxCollider>();
     }
 }

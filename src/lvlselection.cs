@@ -21,6 +21,7 @@ public class lvlselection : MonoBehaviour
     {
         lvlselectedint = 1;
         GameManager.lvl1 = true;
+        GameManager.lvl2 = false;
     }
     // Update is called once per frame
     void Update()

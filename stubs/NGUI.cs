@@ -28,9 +28,12 @@ public abstract class UITweener : MonoBehaviour
     void Update()
     {
         if (direction == 0) return;
+        float end = direction > 0 ? 1f : 0f;
         factor = Mathf.Clamp(factor + direction * Time.unscaledDeltaTime / duration, 0f, 1f);
+        // Frames of 0.02 s add up to the whole duration only within float rounding.
+        if (System.Math.Abs(end - factor) < 0.001f) factor = end;
         Sample();
-        if (factor == (direction > 0 ? 1f : 0f))
+        if (factor == end)
         {
             direction = 0;
             if (onFinished != null) onFinished();
