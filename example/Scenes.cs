@@ -3,6 +3,7 @@
 // named after their field.
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 
 public static class Scenes
 {
@@ -10,6 +11,8 @@ public static class Scenes
     {
         SceneManager.scenes["MainMenu"] = MainMenu;
         SceneManager.scenes["Garage"] = Garage;
+        SceneManager.scenes["Highway1"] = Race;
+        SceneManager.scenes["DragLevel2"] = Race;
     }
 
     static GameObject Make(string name, GameObject parent = null)
@@ -83,5 +86,80 @@ public static class Scenes
         select.selected = Make("Select", ui);
         select.selected.AddComponent<UITexture>().mainTexture = Tex("select");
         select.selected.AddComponent<BoxCollider>();
+    }
+
+    static void Race()
+    {
+        GamePlayManager game = Make("GamePlayManager").AddComponent<GamePlayManager>();
+        game.timetoend = 90;
+        game.red = new Sprite { name = "red" };
+        game.blue = new Sprite { name = "blue" };
+        game.yellow = new Sprite { name = "yellow" };
+        game.green = new Sprite { name = "green" };
+        game.t3 = Tex("t3");
+        game.t2 = Tex("t2");
+        game.t1 = Tex("t1");
+        game.tgo = Tex("tgo");
+        game.winpanel = Tex("winpanel");
+        game.losepanel = Tex("losepanel");
+        game.nextbutton = Tex("nextbutton");
+        game.restartbutton = Tex("restartbutton");
+        game.AImaterial = new Material { name = "AImaterial" };
+
+        GameObject controls = Make("RCCCanvas");
+        foreach (string control in new[] { "Gas", "Brake", "Right", "Left", "KMH", "RPM", "NOS" }) Make(control, controls).AddComponent<UITexture>().mainTexture = Tex(control);
+        Make("Image", controls).AddComponent<Image>();
+
+        GameObject root = Make("UI Root");
+        Label("Label", Make("Timeleft", root), "");
+        Label("Label", root, "Wrong Way").SetActive(false);
+        Make("Text", Panel("321", root)).AddComponent<UITexture>().mainTexture = game.t3;
+        Label("Lable", Panel("Shiftlable", root), "");
+        GameObject gameover = Panel("Gameover", root);
+        Make("BG", gameover).AddComponent<UITexture>();
+        Make("Restart", gameover).AddComponent<UITexture>();
+        GameObject[] stats = new GameObject[6];
+        string[] names = { "Topspeed", "Totaltime", "Besttime", "Totalwins", "Goodshift", "Perfectshift" };
+        for (int i = 0; i < 6; i++)
+        {
+            stats[i] = Label(names[i], gameover, "");
+            stats[i].AddComponent<TweenScale>();
+            stats[i].transform.localScale = Vector3.zero;
+        }
+        // The stats scale in one after another once the result panel has faded in.
+        gameover.GetComponent<TweenAlpha>().onFinished = stats[0].GetComponent<TweenScale>().PlayForward;
+        game.topspeed = stats[0];
+        game.totaltime = stats[1];
+        game.besttime = stats[2];
+        game.totalwins = stats[3];
+        game.goodshift = stats[4];
+        game.perfectshift = stats[5];
+        Label("Label", Panel("PauseMenu", root), "On");
+
+        GameObject carCamera = Make("RCC_Car Camera");
+        carCamera.AddComponent<RCC_Camera>();
+        carCamera.transform.eulerAngles = new Vector3(0, 10, 0);
+        Make("Camera", Make("Pivot", carCamera)).AddComponent<Camera>().enabled = false;
+        Make("Camera", Make("New Camera Path")).AddComponent<Camera>();
+
+        GameObject player = Make("PlayerCar");
+        player.tag = "Player";
+        player.AddComponent<RCC_CarControllerV3>().totalGears = 4;
+        player.AddComponent<BoxCollider>();
+        Make("Mirrors", player);
+        GameObject rival = Make("RivalCar");
+        rival.AddComponent<RCC_CarControllerV3>();
+        rival.AddComponent<RCC_AICarController>();
+        rival.AddComponent<BoxCollider>();
+        game.Playercars = new[] { player };
+        game.AIcars = new[] { rival };
+        Make("Finish").AddComponent<BoxCollider>();
+        GameObject.Find("Finish").AddComponent<RaceEnd>();
+        game.target = Make("Target");
+        game.target.transform.position = new Vector3(0, 0, 400);
+        game.buildingright = Make("BuildingRight");
+        game.buildingright.transform.position = new Vector3(20, 0, 400);
+        game.buildingleft = Make("BuildingLeft");
+        game.buildingleft.transform.position = new Vector3(-30, 0, 400);
     }
 }

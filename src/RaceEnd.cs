@@ -22,12 +22,15 @@ public class RaceEnd : MonoBehaviour
         {
             GameObject.Find("GamePlayManager").GetComponent<GamePlayManager>().Win();
             GamePlayManager.stopit = true;
+            GamePlayManager.finished = true;
             // Destroying the finish trigger makes sure Win runs only once.
             Destroy(gameObject);
         }
         else
         {
+            GamePlayManager.raceresult = 0;
             pos++;
         }
+        GamePlayManager.gameover = true;
     }
 }

@@ -159,12 +159,9 @@ public class MenuTests
         PlayerPrefs.DeleteAll();
         Game.Play("MainMenu", "click GameManager Play", "wait 0.1", "click LevelSelect next", "click LevelSelect back", "wait 0.1");
         GameObject loading = Game.Get<lvlselection>("LevelSelect").loading;
-        string printed = Game.Run("click LevelSelect lvlselecter");
+        Game.Run("click LevelSelect lvlselecter");
         Assert.True(loading.activeSelf);
         Assert.False(Game.Get<GameManager>("GameManager").adsdemo.bannerView.shown);
-        Assert.Contains("Scene 'Highway1' is missing", printed);
-
-        printed = Game.Run("click LevelSelect next", "click LevelSelect lvlselecter");
-        Assert.Contains("Scene 'DragLevel2' is missing", printed);
+        Assert.Equal("Highway1", SceneManager.GetActiveScene().name);
     }
 }
