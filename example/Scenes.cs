@@ -13,6 +13,8 @@ public static class Scenes
         SceneManager.scenes["Garage"] = Garage;
         SceneManager.scenes["Highway1"] = Race;
         SceneManager.scenes["DragLevel2"] = Race;
+        SceneManager.scenes["Story"] = Story;
+        SceneManager.scenes["Inventory"] = Inventory;
     }
 
     static GameObject Make(string name, GameObject parent = null)
@@ -33,6 +35,13 @@ public static class Scenes
     {
         GameObject go = Make(name, parent);
         go.AddComponent<TweenAlpha>();
+        return go;
+    }
+
+    static GameObject Picture(string name, GameObject parent, Texture texture)
+    {
+        GameObject go = Make(name, parent);
+        go.AddComponent<UITexture>().mainTexture = texture;
         return go;
     }
 
@@ -58,13 +67,13 @@ public static class Scenes
         Label("OnOff", setting, "On");
         Label("OnOff1", setting, "On");
         GameObject menu = Make("MainMenuPanel", root);
-        Make("Race", menu).AddComponent<UITexture>().mainTexture = manager.playmain;
-        Make("Setting", menu).AddComponent<UITexture>().mainTexture = manager.settingmain;
-        Make("Exit", menu).AddComponent<UITexture>().mainTexture = manager.exitmain;
+        Picture("Race", menu, manager.playmain);
+        Picture("Setting", menu, manager.settingmain);
+        Picture("Exit", menu, manager.exitmain);
         Panel("Exit", root);
         manager.ad = Panel("Ad", root);
-        manager.BG = Make("BG", manager.ad);
-        manager.BG.AddComponent<UITexture>();
+        manager.BG = Picture("BG", manager.ad, null);
+        Make("PopSound").AddComponent<popingsound>().gameObject.AddComponent<AudioSource>().enabled = false;
     }
 
     static void Garage()
@@ -78,13 +87,10 @@ public static class Scenes
         select.lvl1 = Panel("Level1", ui);
         select.lvl1.GetComponent<TweenAlpha>().factor = 1;
         select.lvl2 = Panel("Level2", ui);
-        select.nextbut = Make("Next", ui);
-        select.nextbut.AddComponent<UITexture>().mainTexture = Tex("next");
-        select.prevbut = Make("Prev", ui);
-        select.prevbut.AddComponent<UITexture>().mainTexture = Tex("prev");
+        select.nextbut = Picture("Next", ui, Tex("next"));
+        select.prevbut = Picture("Prev", ui, Tex("prev"));
         select.locked = Label("Locked", ui, "");
-        select.selected = Make("Select", ui);
-        select.selected.AddComponent<UITexture>().mainTexture = Tex("select");
+        select.selected = Picture("Select", ui, Tex("select"));
         select.selected.AddComponent<BoxCollider>();
     }
 
@@ -107,17 +113,17 @@ public static class Scenes
         game.AImaterial = new Material { name = "AImaterial" };
 
         GameObject controls = Make("RCCCanvas");
-        foreach (string control in new[] { "Gas", "Brake", "Right", "Left", "KMH", "RPM", "NOS" }) Make(control, controls).AddComponent<UITexture>().mainTexture = Tex(control);
+        foreach (string control in new[] { "Gas", "Brake", "Right", "Left", "KMH", "RPM", "NOS" }) Picture(control, controls, Tex(control));
         Make("Image", controls).AddComponent<Image>();
 
         GameObject root = Make("UI Root");
         Label("Label", Make("Timeleft", root), "");
         Label("Label", root, "Wrong Way").SetActive(false);
-        Make("Text", Panel("321", root)).AddComponent<UITexture>().mainTexture = game.t3;
+        Picture("Text", Panel("321", root), game.t3);
         Label("Lable", Panel("Shiftlable", root), "");
         GameObject gameover = Panel("Gameover", root);
-        Make("BG", gameover).AddComponent<UITexture>();
-        Make("Restart", gameover).AddComponent<UITexture>();
+        Picture("BG", gameover, null);
+        Picture("Restart", gameover, null);
         GameObject[] stats = new GameObject[6];
         string[] names = { "Topspeed", "Totaltime", "Besttime", "Totalwins", "Goodshift", "Perfectshift" };
         for (int i = 0; i < 6; i++)
@@ -161,5 +167,59 @@ public static class Scenes
         game.buildingright.transform.position = new Vector3(20, 0, 400);
         game.buildingleft = Make("BuildingLeft");
         game.buildingleft.transform.position = new Vector3(-30, 0, 400);
+    }
+
+    static void Story()
+    {
+        ShowTexts texts = Make("ShowTexts").AddComponent<ShowTexts>();
+        texts.myText1 = "Last night the city bank was robbed.";
+        texts.myText2 = "Now the police are after you.";
+        texts.audio1 = Make("Voice1", texts.gameObject).AddComponent<AudioSource>();
+        texts.audio2 = Make("Voice2", texts.gameObject).AddComponent<AudioSource>();
+        texts.story = Picture("Story", null, Tex("story"));
+        texts.crimePart = Picture("CrimePart", texts.story, Tex("crimePart"));
+        texts.policeCar = Picture("PoliceCar", texts.story, Tex("policeCar"));
+        texts.storyCanvas = Make("StoryCanvas");
+        texts.text1 = Make("Text", texts.storyCanvas).AddComponent<Text>();
+        texts.skipButton = Picture("Skip", texts.storyCanvas, Tex("skip"));
+        texts.PlayButton = Picture("Play", texts.storyCanvas, Tex("play"));
+        texts.gamePlay = Picture("GamePlay", null, Tex("gamePlay"));
+        texts.gamePlayCanvas = Picture("GamePlayCanvas", null, Tex("gamePlayCanvas"));
+        foreach (GameObject hidden in new[] { texts.gamePlay, texts.gamePlayCanvas, texts.PlayButton, texts.policeCar }) hidden.SetActive(false);
+    }
+
+    /// <summary>A model prefab: an asset that is copied into the scene, not a scene object itself.</summary>
+    static GameObject Model(string name)
+    {
+        GameObject model = Picture(name, null, Tex(name));
+        Engine.objects.Remove(model);
+        return model;
+    }
+
+    static void Inventory()
+    {
+        InvDatabase database = Make("Database").AddComponent<InvDatabase>();
+        database.items.Add(new InvBaseItem { id = 1, name = "Sword", slot = InvBaseItem.Slot.Weapon, minItemLevel = 1, maxItemLevel = 10, attachment = Model("SwordModel") });
+        database.items.Add(new InvBaseItem { id = 2, name = "Axe", slot = InvBaseItem.Slot.Weapon, minItemLevel = 5, maxItemLevel = 20, attachment = Model("AxeModel") });
+        database.items.Add(new InvBaseItem { id = 3, name = "Shield", slot = InvBaseItem.Slot.Shield, minItemLevel = 1, maxItemLevel = 15, attachment = Model("ShieldModel") });
+        database.items.Add(new InvBaseItem { id = 4, name = "Helmet", slot = InvBaseItem.Slot.Head, minItemLevel = 3, maxItemLevel = 8, attachment = Model("HelmetModel") });
+
+        GameObject character = Make("Character");
+        InvEquipment equipment = character.AddComponent<InvEquipment>();
+        character.AddComponent<EquipItems>().itemIDs = new[] { 1, 3, 99 };
+        GameObject hand = Make("Hand", character);
+        hand.AddComponent<InvAttachmentPoint>().slot = InvBaseItem.Slot.Weapon;
+        hand.transform.position = new Vector3(0.5f, 1, 0);
+        Make("Button").AddComponent<EquipRandomItem>().equipment = equipment;
+
+        GameObject root = Make("UI Root");
+        UIEquipmentSlot weapon = Make("WeaponSlot", root).AddComponent<UIEquipmentSlot>();
+        weapon.equipment = equipment;
+        weapon.slot = InvBaseItem.Slot.Weapon;
+        weapon.label = Label("Label", weapon.gameObject, "").GetComponent<UILabel>();
+        UIStorageSlot stored = Make("StorageSlot", root).AddComponent<UIStorageSlot>();
+        stored.storage = Make("Storage", root).AddComponent<UIItemStorage>();
+        stored.storage.items[0] = new InvGameItem(2, database.items[1]);
+        stored.label = Label("Label", stored.gameObject, "").GetComponent<UILabel>();
     }
 }
