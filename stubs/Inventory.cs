@@ -4,7 +4,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-[System.Serializable]
 public class InvBaseItem
 {
     public enum Slot { None, Weapon, Shield, Body, Head, Hands, Feet, Trinket }
