@@ -29,10 +29,11 @@ public static class Program
         if (words.Length == 0) return;
         KeyCode key;
         float seconds;
+        GameObject target;
         switch (words[0] + "/" + (words.Length - 1))
         {
             case "click/2":
-                if (Found(words[1])) GameObject.Find(words[1]).SendMessage(words[2]);
+                if ((target = Found(words[1])) != null) target.SendMessage(words[2]);
                 Engine.End();
                 break;
             case "key/1":
@@ -44,10 +45,11 @@ public static class Program
                 else Console.WriteLine("Not a number of seconds: " + words[1]);
                 break;
             case "set/4":
-                if (Found(words[1])) Set(GameObject.Find(words[1]), words[2], words[3], words[4]);
+                if ((target = Found(words[1])) != null) Set(target, words[2], words[3], words[4]);
                 break;
             case "enter/2":
-                if (Found(words[1]) && Found(words[2])) GameObject.Find(words[1]).SendMessage("OnTriggerEnter", GameObject.Find(words[2]).GetComponent<Collider>());
+                GameObject other = Found(words[2]);
+                if ((target = Found(words[1])) != null && other != null) target.SendMessage("OnTriggerEnter", other.GetComponent<Collider>());
                 Engine.End();
                 break;
             case "show/0":
@@ -59,11 +61,11 @@ public static class Program
         }
     }
 
-    static bool Found(string name)
+    static GameObject Found(string name)
     {
-        if (GameObject.Find(name) != null) return true;
-        Console.WriteLine("No active object " + name);
-        return false;
+        GameObject go = GameObject.Find(name);
+        if (go == null) Console.WriteLine("No active object " + name);
+        return go;
     }
 
     /// <summary>The inspector: sets a field or property of one of the object's components.</summary>

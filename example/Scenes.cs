@@ -159,8 +159,9 @@ public static class Scenes
         rival.AddComponent<BoxCollider>();
         game.Playercars = new[] { player };
         game.AIcars = new[] { rival };
-        Make("Finish").AddComponent<BoxCollider>();
-        GameObject.Find("Finish").AddComponent<RaceEnd>();
+        GameObject finish = Make("Finish");
+        finish.AddComponent<BoxCollider>();
+        finish.AddComponent<RaceEnd>();
         game.target = Make("Target");
         game.target.transform.position = new Vector3(0, 0, 400);
         game.buildingright = Make("BuildingRight");
