@@ -163,13 +163,16 @@ public class GamePlayManager : MonoBehaviour {
 			timetoend-=Time.deltaTime;
 		}
 
-		// When the clock runs out without a win, this runs on every frame that timetoend stays
-		// below 0.1. It keeps the loss panel up and holds full brakes on the player car.
+		// When the clock runs out without a win, the loss panel is set up once (oncee), and full
+		// brakes are held on the player car on every frame.
 		if(timetoend < 0.1f && raceresult != 1)
 		{
 			timetoendbool=false;
-			Lost();
-			showgameover();
+			if(oncee){
+				Lost();
+				showgameover();
+			}
+			oncee=false;
 			Playercars[playerselected].GetComponent<RCC_CarControllerV3>().brakeInput=100;
 			Playercars[playerselected].GetComponent<RCC_CarControllerV3>().Braking();
 		}
