@@ -36,8 +36,7 @@ public class GameManager : MonoBehaviour {
 		// in "Highway1".
 		DontDestroyOnLoad (gameObject);
 		starting = true;
-		// -1 is Unity's SleepTimeout.NeverSleep, which keeps the screen from dimming.
-		Screen.sleepTimeout = -1;
+		Screen.sleepTimeout = SleepTimeout.NeverSleep;
 
 		if(SceneManager.GetActiveScene().name=="MainMenu")
 		{
