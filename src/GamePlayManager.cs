@@ -691,8 +691,7 @@ public class GamePlayManager : MonoBehaviour {
 	/// color. The rival color only changes for 1 to 16 saved wins.
 	/// </summary>
 	public void carcolorchange(){
-		int n =1;
-		n = Random.Range(1,10);
+		int n = Random.Range(1,10);
 		Color c =Color.red;
 		if(n==1){
 			c = Color.red;
