@@ -22,7 +22,7 @@ public class EquipItems : MonoBehaviour
 
             // Random.Range with ints excludes the upper bound, so quality is picked from 0 to 11.
             // This expects Quality to have 12 values.
-            const int itemCount = 12;
+            const int qualityLevels = 12;
 
             for (int i = 0, imax = itemIDs.Length; i < imax; i++)
             {
@@ -33,7 +33,7 @@ public class EquipItems : MonoBehaviour
                 if (item != null)
                 {
                     InvGameItem gi = new InvGameItem(id, item);
-                    gi.quality = (InvGameItem.Quality)Random.Range(0, itemCount);
+                    gi.quality = (InvGameItem.Quality)Random.Range(0, qualityLevels);
                     gi.itemLevel = NGUITools.RandomRange(item.minItemLevel, item.maxItemLevel);
                     eq.Equip(gi);
                 }
@@ -58,13 +58,13 @@ public class EquipRandomItem : MonoBehaviour
         List<InvBaseItem> items = InvDatabase.list[0].items;
         if (items.Count == 0) return;
 
-        const int itemCount = 12;
+        const int qualityLevels = 12;
 
         // The random index into this list is also passed as the item id.
         int id = Random.Range(0, items.Count);
         InvBaseItem bi = items[id];
         InvGameItem gi = new InvGameItem(id, bi);
-        gi.quality = (InvGameItem.Quality)Random.Range(0, itemCount);
+        gi.quality = (InvGameItem.Quality)Random.Range(0, qualityLevels);
         gi.itemLevel = NGUITools.RandomRange(bi.minItemLevel, bi.maxItemLevel);
         equipment.Equip(gi);
     }
